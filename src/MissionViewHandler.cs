@@ -1,4 +1,3 @@
-using EventSystemLib;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -51,4 +51,9 @@ public class RanMission : DataModel
     {
     }
 
+    public override T Copy<T>()
+    {
+        return MemberwiseClone() as T;
+    }
+
 }

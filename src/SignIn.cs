@@ -37,4 +37,9 @@ public class SignIn: DataModel
     {
     }
 
+    public override T Copy<T>()
+    {
+        return MemberwiseClone() as T;
+    }
+
 }

@@ -56,4 +56,9 @@ public class Spray : DataModel
     {
     }
 
+    public override T Copy<T>()
+    {
+        return MemberwiseClone() as T;
+    }
+
 }

@@ -76,4 +76,9 @@ public class Story : DataModel
     {
     }
 
+    public override T Copy<T>()
+    {
+        return MemberwiseClone() as T;
+    }
+
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using JalnoBex;
 
 /// <summary>
 /// Main menu screen. Buttons start off-screen, slide in staggered, and only take clicks once the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using JalnoBex;
 
 /// <summary>
 /// Settings screen. Sliders are seeded from saved volumes before listeners are attached.

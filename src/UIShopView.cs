@@ -1,4 +1,3 @@
-using JalnoBex;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

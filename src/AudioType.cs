@@ -1,0 +1,12 @@
+/// <summary>
+/// Sound effects; each name is a clip under Resources/Audio.
+/// </summary>
+public enum AudioType
+{
+    button,
+    start,
+    flick,
+    basket,
+    dunk,
+    pop
+}
