@@ -39,8 +39,8 @@ public class UIDailyMissionView : UIBase
 
     void ShowContent()
     {
-        // num holds the previous daily slot and wraps MissionNum 0 back to 7; it is set here but
-        // not read anywhere else in this class.
+        // num holds the previous daily slot and wraps MissionNum 0 back to 7; the reward is read from
+        // it, because ComputeMissionScore has already advanced MissionNum to the next mission.
         if (SaveData.Instance.MissionNum == 0)
         {
             num = 7;
@@ -49,10 +49,10 @@ public class UIDailyMissionView : UIBase
         {
             num = SaveData.Instance.MissionNum - 1;
         }
-        if (GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].AwardType == "diamond")
+        if (GameManager.Instance.ReadDailyMissionList[num].AwardType == "diamond")
         {
-            text_DiamondText.text = GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award;
-            SaveData.Instance.StarNum += int.Parse(GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award);
+            text_DiamondText.text = GameManager.Instance.ReadDailyMissionList[num].Award;
+            SaveData.Instance.StarNum += int.Parse(GameManager.Instance.ReadDailyMissionList[num].Award);
             SmallBg.SetActive(true);
             ShowConfetti();
             UIManager.Instance.GetUI<UIGameView>().ChangeDiamondScale();
@@ -61,10 +61,10 @@ public class UIDailyMissionView : UIBase
         {
             // A ball the player already owns is not granted twice; the gem amount in Award2 is
             // paid instead.
-            if (SaveData.Instance.HaveGetBall.Find(e => e.ToString() == GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award) == null)
+            if (SaveData.Instance.HaveGetBall.Find(e => e.ToString() == GameManager.Instance.ReadDailyMissionList[num].Award) == null)
             {
                 Ball ball = new Ball();
-                ball = GameManager.Instance.ReadBallList.Find(e => e.BallName == GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award);
+                ball = GameManager.Instance.ReadBallList.Find(e => e.BallName == GameManager.Instance.ReadDailyMissionList[num].Award);
                 // Status is set on the shared entry from ReadBallList, and that same instance is
                 // added to HaveGetBalBall.
                 ball.Status = 2;
@@ -72,13 +72,13 @@ public class UIDailyMissionView : UIBase
                 SaveData.Instance.HaveGetBalBall.Add(ball);
                 // Both "activeskin" and "skin" unlock the ball; they differ only in how it is
                 // displayed, a named child of SmallBg2 or a sprite loaded from Resources.
-                if (GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].AwardType == "activeskin")
+                if (GameManager.Instance.ReadDailyMissionList[num].AwardType == "activeskin")
                 {
-                    SmallBg2.transform.Find(GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award).gameObject.SetActive(true);
+                    SmallBg2.transform.Find(GameManager.Instance.ReadDailyMissionList[num].Award).gameObject.SetActive(true);
                 }
-                else if (GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].AwardType == "skin")
+                else if (GameManager.Instance.ReadDailyMissionList[num].AwardType == "skin")
                 {
-                    image_Ball.sprite = Resources.Load<Sprite>("Prefabs/Ball/" + GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award);
+                    image_Ball.sprite = Resources.Load<Sprite>("Prefabs/Ball/" + GameManager.Instance.ReadDailyMissionList[num].Award);
                     image_Ball.gameObject.SetActive(true);
                 }
                 SmallBg2.SetActive(true);
@@ -86,8 +86,8 @@ public class UIDailyMissionView : UIBase
             }
             else
             {
-                text_DiamondText.text = GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award2.ToString();
-                SaveData.Instance.StarNum += (GameManager.Instance.ReadDailyMissionList[SaveData.Instance.MissionNum].Award2);
+                text_DiamondText.text = GameManager.Instance.ReadDailyMissionList[num].Award2.ToString();
+                SaveData.Instance.StarNum += (GameManager.Instance.ReadDailyMissionList[num].Award2);
                 SmallBg.SetActive(true);
                 ShowConfetti();
                 UIManager.Instance.GetUI<UIGameView>().ChangeDiamondScale();

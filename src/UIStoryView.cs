@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A story line before a chapter: who speaks, the emoji and the line of ReadStoryList[StoryNum].
+/// Dismissing it shows the chapter's goal panel in the game view.
+/// </summary>
+public class UIStoryView : UIBase
+{
+    public GameObject Male, MaleEmoji, Famale, FamaleEmoji;
+    public Text text_Content;
+    public Button btn_CloseView;
+
+    void Start()
+    {
+        btn_CloseView.onClick.AddListener(CloseView);
+    }
+
+    /// <summary>
+    /// Called right after ShowUI, before Start. Cha "m" is the male speaker, else the female;
+    /// Emoji 2 shows the speaker's emoji. The game takes no swipes until the line is dismissed.
+    /// </summary>
+    public void ShowContent()
+    {
+        Story story = MonoSingleton<GameManager>.Instance.ReadStoryList[SaveData.Instance.StoryNum];
+        Male.SetActive(story.Cha == "m");
+        MaleEmoji.SetActive(story.Cha == "m" && story.Emoji == 2);
+        Famale.SetActive(story.Cha != "m");
+        FamaleEmoji.SetActive(story.Cha != "m" && story.Emoji == 2);
+        text_Content.text = story.Content;
+        MonoSingleton<GameManager>.Instance.AnotherPanel = true;
+    }
+
+    void CloseView()
+    {
+        MonoSingleton<AudioManager>.Instance.PlaySound(AudioType.button);
+        Story story = MonoSingleton<GameManager>.Instance.ReadStoryList[SaveData.Instance.StoryNum];
+        MonoSingleton<GameManager>.Instance.AnotherPanel = false;
+        MonoSingleton<UIManager>.Instance.RemoveUI("StoryView");
+        MonoSingleton<UIManager>.Instance.GetUI<UIGameView>().ShowStoryObj(story.Cha, story.Emoji);
+    }
+}
