@@ -62,6 +62,7 @@ public class SignViewHandler : UIHandler
         if (si.Type == "Star")
         {
             SaveData.Instance.StarNum += si.Num * bei;
+            MonoSingleton<UIManager>.Instance.GetUI<UIGameView>().ChangeDiamondScale();
         }
         else
         {
