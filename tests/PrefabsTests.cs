@@ -47,14 +47,16 @@ public class PrefabsTests : Fixture
     [Fact]
     public void ChoosingAnOwnedBallMarksItAndTheGameViewThrowsIt()
     {
+        string name = Game.ReadBallList.First(b => b.YT == "R" && b.BallName != Save.BallSprite).BallName;
         OpenBallView();
 
-        Run("click UI_BallView/PanelPool/BallAll/Viewport/Content/Classic/Button");
+        Run("click UI_BallView/PanelPool/BallAll/Viewport/Content/" + name + "/Button");
+        Assert.True(Content().Find(name + "/Right").gameObject.activeSelf);
         Run("click UI_BallView/btn_CloseView");
         Run("frames 2");
 
-        Assert.Equal("Classic", Save.BallSprite);
-        Assert.Equal("Classic", UIManager.Instance.GetUI<UIGameView>().NewBall.GetComponent<Image>().sprite.name);
+        Assert.Equal(name, Save.BallSprite);
+        Assert.Equal(name, UIManager.Instance.GetUI<UIGameView>().NewBall.GetComponent<Image>().sprite.name);
     }
 
     [Fact]
