@@ -1,0 +1,114 @@
+using System;
+using Xunit;
+
+public class BalanceTests : Fixture
+{
+    /// <summary>
+    /// From the menu into MODE (signed in today, so no sign-in screen covers the game).
+    /// </summary>
+    static void Play(string mode)
+    {
+        Save.LastSignInTime = DateTime.Now;
+        Run("frames 60");
+        Run("click UI_SelectView/btn_ModeButton");
+        Run("click UI_ModesView/btn_" + mode);
+        Run("frames 5");
+    }
+
+    static void Throw()
+    {
+        Run("swipe 540 960 540 1400");
+        Run("frames 10");
+        Run("hit BallLine");
+    }
+
+    static void Basket()
+    {
+        Throw();
+        Run("hit LineOne");
+        Run("hit LineTwo");
+        Run("hit LineThree");
+        Run("leave DestoryLine2");
+    }
+
+    static void Miss()
+    {
+        Throw();
+        Run("hit DownWall");
+    }
+
+    [Fact]
+    public void TheVideoReviveKeepsTheScoreAndTheNextBallCanBeThrown()
+    {
+        Play("Normal");
+        Basket();
+        Miss();
+        Assert.Contains("UI_BalanceView/text_Score = 2", Run("show"));
+
+        Run("click UI_BalanceView/ContinueArea/btn_ShowVideo");
+
+        Assert.Null(UIManager.Instance.GetUI<UIBalanceView>());
+        Assert.Equal(2, Game.Score);
+        Run("swipe 540 960 540 1400");
+        Assert.False(Game.CanClick);
+    }
+
+    [Fact]
+    public void ARoundIsRevivedOnce()
+    {
+        Play("Normal");
+        Miss();
+        Run("click UI_BalanceView/ContinueArea/btn_ShowVideo");
+        Miss();
+
+        string screen = Run("show");
+
+        Assert.Contains("UI_BalanceView/NormalArea/btn_Retry", screen);
+        Assert.DoesNotContain("ContinueArea", screen);
+    }
+
+    [Fact]
+    public void RetryStartsANewRoundAtZero()
+    {
+        Play("Normal");
+        Basket();
+        Miss();
+        Run("click UI_BalanceView/ContinueArea/btn_NoThanks");
+
+        Run("click UI_BalanceView/NormalArea/btn_Retry");
+        Run("frames 5");
+
+        Assert.Equal(0, Game.Score);
+        Assert.Contains("TopMoveObj/text_Score = 0", Run("show"));
+    }
+
+    [Fact]
+    public void TheBestScoreIsKeptInTheSave()
+    {
+        Play("Normal");
+        Basket();
+        Miss();
+        Run("quit");
+        Rebuild();
+
+        Play("Normal");
+        Miss();
+        string screen = Run("show");
+
+        Assert.Contains("UI_BalanceView/text_Score = 0", screen);
+        Assert.Contains("UI_BalanceView/text_BestScore = 2", screen);
+    }
+
+    [Fact]
+    public void TimeModesEndOffersRetryAndBackOnly()
+    {
+        Play("Time");
+        Run("swipe 540 960 540 1400");
+        Run("frames 1300");
+
+        string screen = Run("show");
+
+        Assert.Contains("UI_BalanceView/NormalArea/btn_Back", screen);
+        Assert.DoesNotContain("ContinueArea", screen);
+    }
+}
