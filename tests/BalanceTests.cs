@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using Xunit;
 
 public class BalanceTests : Fixture
@@ -50,7 +51,9 @@ public class BalanceTests : Fixture
         Assert.Null(UIManager.Instance.GetUI<UIBalanceView>());
         Assert.Equal(2, Game.Score);
         Run("swipe 540 960 540 1400");
-        Assert.False(Game.CanClick);
+        Run("frames 10");
+        GameObject ball = UIManager.Instance.GetUI<UIGameView>().NewBall;
+        Assert.True(ball.activeInHierarchy && ball.transform.localPosition.y > 100);
     }
 
     [Fact]
