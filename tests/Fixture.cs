@@ -32,6 +32,18 @@ public abstract class Fixture : IDisposable
         return Start.Run(command);
     }
 
+    /// <summary>
+    /// From the menu into MODE (signed in today, so no sign-in screen covers the game).
+    /// </summary>
+    protected static void Play(string mode)
+    {
+        Save.LastSignInTime = DateTime.Now;
+        Run("frames 60");
+        Run("click UI_SelectView/btn_ModeButton");
+        Run("click UI_ModesView/btn_" + mode);
+        Run("frames 5");
+    }
+
     protected static GameManager Game => GameManager.Instance;
 
     protected static SaveData Save => SaveData.Instance;

@@ -1,21 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class PauseStoryTests : Fixture
 {
-    /// <summary>
-    /// From the menu into MODE (signed in today, so no sign-in screen covers the game).
-    /// </summary>
-    static void Play(string mode)
-    {
-        Save.LastSignInTime = DateTime.Now;
-        Run("frames 60");
-        Run("click UI_SelectView/btn_ModeButton");
-        Run("click UI_ModesView/btn_" + mode);
-        Run("frames 5");
-    }
-
     [Fact]
     public void PauseThenContinueRestoresTimeAndSound()
     {
