@@ -25,10 +25,13 @@ public class PauseStoryTests : Fixture
     }
 
     [Fact]
-    public void AMetChapterAdvancesStoryNumByTwoAndShowsTheNextLine()
+    public void AChaptersTwoLinesShowBeforeItsGoalAndAMetChapterAdvancesStoryNumByTwo()
     {
         Play("Story");
         Assert.Contains("UI_StoryView/text_Content = " + Game.ReadStoryList[0].Content, Run("show"));
+        Run("click UI_StoryView/btn_CloseView");
+        Run("frames 30");
+        Assert.Contains("UI_StoryView/text_Content = " + Game.ReadStoryList[1].Content, Run("show"));
         Run("click UI_StoryView/btn_CloseView");
         Run("frames 40");
         Assert.Contains("StoryObj/Content = Make 0/1 basket", Run("show"));
@@ -55,6 +58,8 @@ public class PauseStoryTests : Fixture
         Run("swipe 540 960 540 1400");
 
         Assert.True(Game.CanClick);
+        Run("click UI_StoryView/btn_CloseView");
+        Run("frames 30");
         Run("click UI_StoryView/btn_CloseView");
         Assert.False(Game.AnotherPanel);
     }
