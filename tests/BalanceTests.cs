@@ -22,6 +22,7 @@ public class BalanceTests : Fixture
     static void Miss()
     {
         Throw();
+        Run("leave DestoryLine");
         Run("hit DownWall");
     }
 
@@ -58,7 +59,7 @@ public class BalanceTests : Fixture
     }
 
     [Fact]
-    public void RetryStartsANewRoundAtZero()
+    public void RetryStartsANewRoundAtZeroInWhichABasketCountsOnce()
     {
         Play("Normal");
         Basket();
@@ -70,6 +71,8 @@ public class BalanceTests : Fixture
 
         Assert.Equal(0, Game.Score);
         Assert.Contains("TopMoveObj/text_Score = 0", Run("show"));
+        Basket();
+        Assert.Contains("TopMoveObj/text_Score = 2", Run("show"));
     }
 
     [Fact]
