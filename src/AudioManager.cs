@@ -56,8 +56,9 @@ public class AudioManager : MonoSingleton<AudioManager>
         target.volume = SaveData.Instance.EffectVolume;
         target.Play();
 
-        // Kept so that later volume and mute changes reach effects that are already playing.
-        effects.Add(target);
+        // Kept once each, so that later volume and mute changes reach effects that are already
+        // playing; a pooled source that comes back is already listed.
+        if (!effects.Contains(target)) effects.Add(target);
         // The pooled object is released after the clip length in seconds, so a 2.5 s clip frees
         // its object 2.5 s later.
         GameObjectPool.Instance.CloseGameObjectDelay(clip, clipDic[type].length);
@@ -111,7 +112,7 @@ public class AudioManager : MonoSingleton<AudioManager>
 
         foreach(AudioSource clip in effects)
         {
-            clip.volume = vol;
+            clip.volume = saveData.MuteEffect ? 0 : vol;
         }
     }
 
@@ -119,7 +120,7 @@ public class AudioManager : MonoSingleton<AudioManager>
     {
         saveData = SaveData.Instance;
         saveData.BgmVolume = vol;
-        if (bgm != null) bgm.volume = vol;
+        if (bgm != null) bgm.volume = saveData.MuteBgm ? 0 : vol;
     }
 
     public void MuteEffect(bool mute)
@@ -143,12 +144,13 @@ public class AudioManager : MonoSingleton<AudioManager>
 
     public void ReduceBGM()
     {
-        // This silences the music without changing the saved BgmVolume, which AddBGM restores.
+        // This silences the music without changing the saved BgmVolume, which AddBGM restores
+        // unless the music is muted.
         if (bgm != null) bgm.volume = 0;
     }
 
     public void AddBGM()
     {
-        if (bgm != null) bgm.volume = saveData.BgmVolume;
+        if (bgm != null) bgm.volume = saveData.MuteBgm ? 0 : saveData.BgmVolume;
     }
 }

@@ -469,6 +469,7 @@ public class BallController : MonoBehaviour
                                         if (MonoSingleton<GameManager>.Instance.whitchRanType == 1)
                                         {
                                             MonoSingleton<GameManager>.Instance.ranScore++;
+                                            MonoSingleton<UIManager>.Instance.GetUI<UIRanMissionView>().ShowScore();
                                         }
                                         else
                                         {

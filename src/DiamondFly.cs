@@ -38,8 +38,8 @@ public class DiamondFly : MonoBehaviour {
         transform.DOScale(new Vector3(0.4f, 0.4f), 0.5f);
         transform.GetComponent<Image>().DOColor(ClearColor, 0.5f).OnComplete(()=> {
             Destroy(gameObject);
-            // The counter scale pulse runs only when a UISelectView is present.
-            if (UIManager.Instance.GetUI<UISelectView>())
+            // The counter scale pulse runs only when a UIGameView is present.
+            if (UIManager.Instance.GetUI<UIGameView>())
                 UIManager.Instance.GetUI<UIGameView>().ChangeDiamondScale();
         });
     }

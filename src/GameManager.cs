@@ -219,7 +219,7 @@ public class GameManager : MonoSingleton<GameManager>
             }
         }
         //已完成任务的皮肤奖励补发
-        for (int i = 0; i < SaveData.Instance.MissionStatus.Count; i++)
+        for (int i = 0; i < SaveData.Instance.MissionStatus.Count && i < GameManager.Instance.ReadMissionList.Count; i++)
         {
             // The skin is granted only when its name is not already owned, so running this on
             // every start adds nothing twice.
@@ -584,6 +584,7 @@ public class GameManager : MonoSingleton<GameManager>
         tex.Apply();
 
         byte[] ret = tex.EncodeToJPG();
+        Destroy(tex);
         // Each share overwrites the same file.
         File.WriteAllBytes(Application.persistentDataPath + "/1.JPG", ret);
 

@@ -74,6 +74,7 @@ public class GoogleMobileInterstitialAdScript : MonoBehaviour
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleAdClosed event received");
+        this.interstitial.Destroy();
         RequestInterstitial();
     }
 

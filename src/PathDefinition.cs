@@ -35,7 +35,7 @@ public class PathDefinition : MonoBehaviour
             else if (index >= points.Length - 1)
             {
                 direction = 1;
-                index = 0;
+                index = -1;
             }
 
             index = index + direction;

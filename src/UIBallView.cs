@@ -1159,7 +1159,8 @@ public class UIBallView : UIBase {
     /// <summary>
     /// Updates the screen after a purchase of the ball stored in NowBuyName. Only the All and Draw
     /// ball tiles are refreshed; the tile is marked selected, its image and "CImage" are set to
-    /// full white, and a status of 2 is cleared to 0.
+    /// full white, and a status of 2 is cleared to 0. BallRightShow then moves the selection to it,
+    /// clearing the previous ball's mark.
     /// </summary>
     public void FreshHaveBuy()
     {
@@ -1212,7 +1213,7 @@ public class UIBallView : UIBase {
         // name was already recorded, so a repeated call adds duplicates.
         SaveData.Instance.HaveGetBall.Add(NowBuyName);
         SaveData.Instance.HaveGetBalBall.Add(BallList.Find((Ball e) => { return e.BallName == NowBuyName; }));
-        SaveData.Instance.BallSprite = NowBuyName;
+        BallRightShow(NowBuyName);
     }
 
 }

@@ -363,12 +363,13 @@ public class UIGameView : UIBase
     private int second;
     private int millsecond;
     /// <summary>
-    /// Touch handling runs only when no other panel is open and exactly one finger is down;
-    /// two-finger or zero-touch frames are ignored entirely.
+    /// Touch handling runs every frame, so no touch phase is missed, but only while time runs, no
+    /// other panel is open and exactly one finger is down; two-finger or zero-touch frames are
+    /// ignored entirely.
     /// </summary>
-    private void FixedUpdate()
+    private void Update()
     {
-        if (GameManager.Instance.AnotherPanel)
+        if (GameManager.Instance.AnotherPanel || Time.timeScale == 0)
             return;
         if (Input.touchCount != 1)
         {

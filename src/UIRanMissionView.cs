@@ -35,8 +35,7 @@ public class UIRanMissionView : UIBase
     }
 
     /// <summary>
-    /// ranBallNum is the ball in play, so ranBallNum - 1 balls are used. Success is checked first,
-    /// as a type-1 swish is only counted here when its ball lands.
+    /// ranBallNum is the ball in play, so ranBallNum - 1 balls are used. Success is checked first.
     /// </summary>
     public void ShowScore()
     {

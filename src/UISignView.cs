@@ -54,7 +54,7 @@ public class UISignView : UIBase
             WeekCount = SaveData.Instance.SignInTime / 7;
             // Once the list has no full week left at this offset, the count restarts at the first
             // week.
-            if(WeekCount*7 >= MonoSingleton<GameManager>.Instance.ReadSignInList.Count)
+            if(WeekCount*7 + 7 > MonoSingleton<GameManager>.Instance.ReadSignInList.Count)
             {
                 SaveData.Instance.SignInTime = 0;
                 WeekCount = 0;

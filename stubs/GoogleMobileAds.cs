@@ -97,6 +97,11 @@ namespace GoogleMobileAds.Api
             if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
             if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
+
+        public void Destroy()
+        {
+            UnityEngine.Debug.Log("Ads: interstitial destroyed");
+        }
     }
 
     /// <summary>

@@ -22,6 +22,18 @@ public class BuildTests : Fixture
     }
 
     [Fact]
+    public void AStatusSavedForAMissionNoLongerInTheTableDoesNotStopTheStart()
+    {
+        Save.MissionStatus.Add("Complete");
+        Run("quit");
+
+        Rebuild();
+
+        Assert.Equal(Game.ReadMissionList.Count + 1, Save.MissionStatus.Count);
+        Assert.True(Facebook.Unity.FB.IsInitialized);
+    }
+
+    [Fact]
     public void ASoundReusesTheClipObjectThatAnEarlierSoundClosed()
     {
         AudioManager audio = AudioManager.Instance;

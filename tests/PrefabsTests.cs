@@ -72,6 +72,7 @@ public class PrefabsTests : Fixture
         Assert.Equal(5, Save.StarNum);
         Assert.Contains(ball.BallName, Save.HaveGetBall);
         Assert.True(Content().Find(ball.BallName + "/Right").gameObject.activeSelf);
+        Assert.Equal(1, Enumerable.Range(0, 108).Count(i => Content().GetChild(i).Find("Right").gameObject.activeSelf));
     }
 
     [Fact]

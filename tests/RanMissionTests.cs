@@ -58,13 +58,13 @@ public class RanMissionTests : Fixture
     {
         RanMission r = Open(1);
         for (int i = 1; i < r.Tj; i++) Basket(false);
-        Basket(false, false);
         int stars = Save.StarNum;
 
-        Run("leave RightWall");
+        Basket(false, false);
 
         Assert.Equal(stars + r.Award, Save.StarNum);
         Assert.False(Game.OpenRanMission);
+        Run("leave RightWall");
         Run("frames 70");
         Assert.Null(UIManager.Instance.GetUI<UIRanMissionView>());
         Assert.True(Game.CanClick);

@@ -31,6 +31,18 @@ public class SignTests : Fixture
     }
 
     [Fact]
+    public void AClaimCountInTheListsLastPartWeekStartsAgainAtTheFirstWeek()
+    {
+        Game.ReadSignInList.AddRange(Game.ReadSignInList.GetRange(0, 3));
+        Save.SignInTime = 7;
+        Run("frames 80");
+
+        Assert.Contains("UI_SignView/Content/Day7/DayText = Day 7", Run("show"));
+        Run("click UI_SignView/btn_SignIn");
+        Assert.Equal(1, Save.SignInTime);
+    }
+
+    [Fact]
     public void ASecondClaimOnTheSameDayIsRefused()
     {
         OpenOnStarDay();
