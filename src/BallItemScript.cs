@@ -42,7 +42,7 @@ public class BallItemScript : MonoBehaviour {
                     if (SaveData.Instance.Level >= YourSelf.XZ)
                     {
                         SaveData.Instance.HaveGetBall.Add(YourSelf.BallName);
-                        transform.Find("LImage/Text").GetComponent<Text>().text= (YourSelf.XZ +"/"+YourSelf.XZ).ToString();
+                        transform.Find("LImage/Text").GetComponent<Text>().text= YourSelf.XZ + "/" + YourSelf.XZ;
                     }
                     else
                     {
@@ -54,7 +54,7 @@ public class BallItemScript : MonoBehaviour {
                     }
                 }
                 else
-                    transform.Find("LImage/Text").GetComponent<Text>().text = (YourSelf.XZ + "/" + YourSelf.XZ).ToString();
+                    transform.Find("LImage/Text").GetComponent<Text>().text = YourSelf.XZ + "/" + YourSelf.XZ;
                 break;
             case "F":
                 GetCanSee = SaveData.Instance.HaveGetBall.Find(e => e.ToString() == YourSelf.BallName);

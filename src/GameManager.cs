@@ -349,7 +349,7 @@ public class GameManager : MonoSingleton<GameManager>
         MonoSingleton<AudioManager>.Instance.MuteEffect(true);
         // timeScale 0 stops physics and scaled time; anything that uses unscaled time keeps
         // running.
-        UnityEngine.Time.timeScale = 0;
+        Time.timeScale = 0;
     }
 
     public void Continue()
@@ -382,8 +382,7 @@ public class GameManager : MonoSingleton<GameManager>
         }
 
         //关卡乘积后的加成数值
-        float a = (XNum * (1 + ((float)SaveData.Instance.Level - 1) / 100f) * VipXnum * XZ) / 100;
-        return a;
+        return (XNum * (1 + (SaveData.Instance.Level - 1) / 100f) * VipXnum * XZ) / 100;
     }
 
     //统计数据

@@ -25,7 +25,7 @@ public class NotifyManager : MonoBehaviour
         // handler runs on send; nothing ever unregisters them.
         if (callbacks.ContainsKey(message))
         {
-            callbacks[message] = (Notification)Delegate.Combine(callbacks[message], method);
+            callbacks[message] += method;
         }
         else
         {

@@ -69,22 +69,22 @@ public class Purchaser : MonoSingleton<Purchaser>, IStoreListener
 
         // Add a product to sell / restore by way of its identifier, associating the general identifier
         // with its store-specific identifiers.
-        builder.AddProduct(product_1 + "", ProductType.Consumable, new IDs()
+        builder.AddProduct(product_1, ProductType.Consumable, new IDs()
         {
             {product_1, GooglePlay.Name },
         }
         );
-        builder.AddProduct(product_2 + "", ProductType.Consumable, new IDs()
+        builder.AddProduct(product_2, ProductType.Consumable, new IDs()
         {
             {product_2 , GooglePlay.Name },
         }
         );
-        builder.AddProduct(product_3 + "", ProductType.Consumable, new IDs()
+        builder.AddProduct(product_3, ProductType.Consumable, new IDs()
         {
             {product_3, GooglePlay.Name },
         }
         );
-        builder.AddProduct(product_4 + "", ProductType.Consumable, new IDs()
+        builder.AddProduct(product_4, ProductType.Consumable, new IDs()
         {
             {product_4, GooglePlay.Name },
         }

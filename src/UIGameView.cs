@@ -458,7 +458,7 @@ public class UIGameView : UIBase
                     LastPosObj.transform.localPosition = screenPos;
                     LastPos = LastPosObj.transform.localPosition;
 
-                    if ((LastPos - StartPos).magnitude > (float)FingerDistance)
+                    if ((LastPos - StartPos).magnitude > FingerDistance)
                     {
                         if (LastPos.y > NewBall.transform.localPosition.y && LastPos.y > StartPos.y)
                         {

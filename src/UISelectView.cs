@@ -228,8 +228,6 @@ public class UISelectView : UIBase
         btn_BallButton.transform.DOScale(Vector3.one, 0.5f);
     }
 
-    static Predicate<Ball> ma;
-
     public void StartButtonMove()
     {
         StartCoroutine(ButtonMoveToE());
