@@ -64,7 +64,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         GameObjectPool.Instance.CloseGameObjectDelay(clip, clipDic[type].length);
     }
 
-    public void PlaySound(AudioType type, bool lop, GameObject obj, string name)
+    public void PlaySound(AudioType type, bool loop, GameObject obj, string name)
     {
         saveData = SaveData.Instance;
         if (saveData.MuteEffect) return;
@@ -75,7 +75,7 @@ public class AudioManager : MonoSingleton<AudioManager>
 
         target.clip = clipDic[type];
         target.volume = SaveData.Instance.EffectVolume;
-        target.loop = lop;
+        target.loop = loop;
         target.Play();
 
         clip.name = name;
@@ -93,7 +93,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         bgm.Play();
     }
 
-    public void ChangeBgm(AudioType type, bool f)
+    public void ChangeBgm(AudioType type, bool loop)
     {
         saveData = SaveData.Instance;
         if (saveData.MuteBgm) return;
@@ -101,7 +101,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         bgm.clip = clipDic[type];
         bgm.volume = saveData.BgmVolume;
         // The one-argument overload leaves loop as the prefab or the previous call set it.
-        bgm.loop = f;
+        bgm.loop = loop;
         bgm.Play();
     }
 

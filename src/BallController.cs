@@ -329,19 +329,19 @@ public class BallController : MonoBehaviour
         // Kills the tween held in t so it cannot fight the per-frame gravity changes below.
         t.Kill();
         WaitOpen = true;
-        float g = 1;
-        float gg = 65;
-        float ggg = 75;
+        float gravityStep = 1;
+        float startGravity = 65;
+        float maxGravity = 75;
         if (Screen.height > 1920)
         {
         }
-        transform.GetComponent<Rigidbody2D>().gravityScale = gg;
-        Debug.LogError(g + " " + gg + " " + ggg);
+        transform.GetComponent<Rigidbody2D>().gravityScale = startGravity;
+        Debug.LogError(gravityStep + " " + startGravity + " " + maxGravity);
         while (true)
         {
-            if (transform.GetComponent<Rigidbody2D>().gravityScale < ggg)
+            if (transform.GetComponent<Rigidbody2D>().gravityScale < maxGravity)
             {
-                transform.GetComponent<Rigidbody2D>().gravityScale += g;
+                transform.GetComponent<Rigidbody2D>().gravityScale += gravityStep;
             }
             yield return null;
         }

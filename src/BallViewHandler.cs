@@ -174,12 +174,12 @@ public class BallViewHandler : UIHandler
     /// </summary>
     void ShowConfetti()
     {
-        var tempText = GameObject.Instantiate(View.Confetti, View.Confetti.transform.localPosition, Quaternion.identity);
-        tempText.transform.SetParent(View.Confetti.transform.parent);
-        tempText.transform.localPosition = View.Confetti.transform.localPosition;
-        tempText.transform.localScale = View.Confetti.transform.localScale;
-        tempText.gameObject.SetActive(true);
-        tempText.Play();
+        var confetti = GameObject.Instantiate(View.Confetti, View.Confetti.transform.localPosition, Quaternion.identity);
+        confetti.transform.SetParent(View.Confetti.transform.parent);
+        confetti.transform.localPosition = View.Confetti.transform.localPosition;
+        confetti.transform.localScale = View.Confetti.transform.localScale;
+        confetti.gameObject.SetActive(true);
+        confetti.Play();
         MonoSingleton<AudioManager>.Instance.PlaySound(AudioType.pop);
     }
 }

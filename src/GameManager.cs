@@ -393,30 +393,30 @@ public class GameManager : MonoSingleton<GameManager>
         FB.LogAppEvent("OpenGame", parameters: parameters);
     }
     //统计数据
-    public void logNormalModelEvent(string num)
+    public void logNormalModelEvent(string modelName)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["ModelName"] = num;
+        parameters["ModelName"] = modelName;
         FB.LogAppEvent("NormalModel", parameters: parameters);
     }
     //统计数据
-    public void logTimeModelEvent(string num)
+    public void logTimeModelEvent(string modelName)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["ModelName"] = num;
+        parameters["ModelName"] = modelName;
         FB.LogAppEvent("TimeModel", parameters: parameters);
     }
-    public void logStoryModelEvent(string num)
+    public void logStoryModelEvent(string modelName)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["ModelName"] = num;
+        parameters["ModelName"] = modelName;
         FB.LogAppEvent("StoryModel", parameters: parameters);
     }
 
-    public void logMissionModelEvent(string num)
+    public void logMissionModelEvent(string modelName)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["ModelName"] = num;
+        parameters["ModelName"] = modelName;
         FB.LogAppEvent("MissionModel", parameters: parameters);
     }
 
@@ -441,16 +441,16 @@ public class GameManager : MonoSingleton<GameManager>
         parameters["SpinTime"] = SpinType;
         FB.LogAppEvent("VideoSpintTime", parameters: parameters);
     }
-    public void logNormalTotalJinQiuEvent(string num)
+    public void logNormalTotalJinQiuEvent(string milestone)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["TotalJinQiu"] = num;
+        parameters["TotalJinQiu"] = milestone;
         FB.LogAppEvent("NormalTotalJinQiu30", parameters: parameters);
     }
-    public void logTimeTotalJinQiuEvent(string num)
+    public void logTimeTotalJinQiuEvent(string milestone)
     {
         var parameters = new Dictionary<string, object>();
-        parameters["TotalJinQiu"] = num;
+        parameters["TotalJinQiu"] = milestone;
         FB.LogAppEvent("TimeTotalJinQiu50", parameters: parameters);
     }
     public void logDaySignEvent(int num)
@@ -548,11 +548,11 @@ public class GameManager : MonoSingleton<GameManager>
     }
 
 
-    void Share(Uri uu)
+    void Share(Uri photoUri)
     {
         string playStore = "https://play.google.com/store/apps/details?id=YOUR_APP_ID";
         Uri uri = new Uri(playStore);
-        FB.ShareLink(uri, "Slam Dunk Master", "My New Record",  uu, null);
+        FB.ShareLink(uri, "Slam Dunk Master", "My New Record",  photoUri, null);
 
         // Sharing is enabled again as soon as the dialog opens, not when it closes.
         Canshare = true;

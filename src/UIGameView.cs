@@ -398,10 +398,10 @@ public class UIGameView : UIBase
                 {
                     CanGoOn = true;
                 }
-                Vector2 screenPos;
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out screenPos);
+                Vector2 localPos;
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out localPos);
 
-                StartPosObj.transform.localPosition = screenPos;
+                StartPosObj.transform.localPosition = localPos;
                 StartPos = StartPosObj.transform.localPosition;
 
                 // The hit test is a square of side 2×radius around the ball's local position, not
@@ -453,9 +453,9 @@ public class UIGameView : UIBase
             {
                 if (CanGoOn)
                 {
-                    Vector2 screenPos;
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out screenPos);
-                    LastPosObj.transform.localPosition = screenPos;
+                    Vector2 localPos;
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out localPos);
+                    LastPosObj.transform.localPosition = localPos;
                     LastPos = LastPosObj.transform.localPosition;
 
                     if ((LastPos - StartPos).magnitude > FingerDistance)
@@ -478,9 +478,9 @@ public class UIGameView : UIBase
                 if (CanGoOn)
                 {
                     CanGoOn = false;
-                    Vector2 screenPos;
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out screenPos);
-                    LastPosObj.transform.localPosition = screenPos;
+                    Vector2 localPos;
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, touch.position, Camera.main, out localPos);
+                    LastPosObj.transform.localPosition = localPos;
                     LastPos = LastPosObj.transform.localPosition;
                     if (LastPos.y > NewBall.transform.localPosition.y && LastPos.y > StartPos.y && LastPos.y - StartPos.y > 100f)
                     {
