@@ -21,7 +21,7 @@ public class MainViewHandler : UIHandler
 
     void OnClickChange()
     {
-        // The second argument is passed as false; its meaning is set by ChangeUI.
+        // closeSelf false: this view stays open under TestView.
         View.ChangeUI("TestView", false);
     }
 

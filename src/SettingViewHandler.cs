@@ -15,8 +15,8 @@ public class SettingViewHandler : UIHandler
     }
 
     /// <summary>
-    /// Clearing AnotherPanel and the outlined state here matches what Pause set before opening a
-    /// panel.
+    /// Clearing AnotherPanel and the outlined state here undoes what UISettingView.Start set when the
+    /// panel opened.
     /// </summary>
     void CloseView()
     {

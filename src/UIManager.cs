@@ -105,8 +105,8 @@ public class UIManager : MonoSingleton<UIManager>
     /// <returns>UI</returns>
     public T GetUI<T>() where T : UIBase
     {
-        // Drops the first two characters of the type name, so UI_Shop maps to "Shop"; a type name
-        // shorter than two characters throws.
+        // Drops the first two characters of the type name, so UIShopView maps to "ShopView"; a
+        // type name shorter than two characters throws.
         string name = typeof(T).Name.Remove(0, 2);
         if (UIDic.ContainsKey(name))
         {
@@ -122,7 +122,7 @@ public class UIManager : MonoSingleton<UIManager>
     /// <returns>Handler</returns>
     public T GetHandler<T>() where T : UIHandler
     {
-        // Removes every "Handler" in the type name, so ShopHandler maps to "Shop".
+        // Removes every "Handler" in the type name, so ShopViewHandler maps to "ShopView".
         string name = typeof(T).Name.Replace("Handler", string.Empty);
         if (HandlerDic.ContainsKey(name))
         {
